@@ -97,6 +97,8 @@ public class GameManager : MonoBehaviour {
 							pm.speed = 6.2f;
 							
 						}
+						// The bands set how fast the goat runs; it keeps running the way it faces.
+						pm.speed = Mathf.Sign(pm.scale.x) * Mathf.Abs(pm.speed);
 					
 				}
 				}

@@ -20,8 +20,9 @@ public class Intro_Controller : MonoBehaviour {
 		copyright.animation.CrossFade ("Appear");
 		copyright.audio.Play ();
 
-		// This last wait is not followed by anything, so nothing else happens when it ends.
+		// After this last wait the next level (the menu) opens.
 		yield return new WaitForSeconds (1.6f);
+		Application.LoadLevel (levelToLoad);
 	}
 
 	// Use this for initialization

@@ -1,0 +1,2 @@
+// Stand-in for the Tapjoy SDK: AdsCaller and TapjoyPersistentObject import its namespace and call nothing in it.
+namespace Tapjoy { }
