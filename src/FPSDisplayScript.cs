@@ -20,6 +20,12 @@ public class FPSDisplayScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
+		// Level time starts again at each scene load, and so does the count.
+		if(Time.timeSinceLevelLoad < timeA){
+			timeA = Time.timeSinceLevelLoad;
+			fps = 0;
+		}
+
 		if(Time.timeSinceLevelLoad - timeA <= 1){
 			fps++;
 		}else{

@@ -140,6 +140,8 @@ public class UImanager : MonoBehaviour
                 pos.y += pos.height * 1.2f;
                 if (GUI.Button(pos, "Exit", buttonStyle))
                 {
+                    // Time must run again for the quit that the exit ad waits on.
+                    manager.canStop = false;
                     manager.adsCaller.ShowChartBoostOnExit();
                 }
                 pos.y += pos.height * 1.2f;
