@@ -12,7 +12,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float FrameTime = 1f / 60;
+		const float FrameTime = 1f / 60;
 
 		internal class Timer
 		{
@@ -34,7 +34,7 @@ namespace UnityEngine
 		static string shown;
 
 		// What the finger is on in this frame: a scene object's name or a GUI button's text; null when lifted.
-		public static string finger;
+		internal static string finger;
 		public static bool quit;
 
 		public static void Reset()
