@@ -158,8 +158,11 @@ public class ChooseMode : MonoBehaviour {
 		goatSound.Play();
 		menuGoat.GetComponent<Animator>().SetTrigger("Start");
 		idleGoat.SetActive(false);
-		// Find returns only active objects, so a second tap once "Eyes" is hidden throws here.
-		GameObject.Find("Eyes").SetActive(false);
+		// Find returns only active objects, so a second tap finds "Eyes" hidden already.
+		GameObject eyesObject = GameObject.Find("Eyes");
+		if(eyesObject){
+			eyesObject.SetActive(false);
+		}
 		runningGoat.SetActive(true);
 		yield return new WaitForSeconds(0.16f);
 		classicButton.color = timeACol;
@@ -184,7 +187,10 @@ public class ChooseMode : MonoBehaviour {
 		goatSound.Play();
 		menuGoat.GetComponent<Animator>().SetTrigger("Start");
 		idleGoat.SetActive(false);
-		GameObject.Find("Eyes").SetActive(false);
+		GameObject eyesObject = GameObject.Find("Eyes");
+		if(eyesObject){
+			eyesObject.SetActive(false);
+		}
 		runningGoat.SetActive(true);
 		yield return new WaitForSeconds(0.16f);
 		timeAButton.color = timeACol;

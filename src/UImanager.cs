@@ -109,9 +109,10 @@ public class UImanager : MonoBehaviour
         }
         if (manager.isTime)
         {
-            // The first over screen shows only Start; OnGUI clears isStart once a game runs.
+            // The first over screen shows Start below Play; OnGUI clears isStart once a game runs.
             if (isStart)
             {
+                pos.y += pos.height * 1.2f;
                 if (GUI.Button(pos, "Start", buttonStyle))
                 {
                     manager.adsCaller.ShowChartBoostOnExit();
@@ -188,7 +189,9 @@ public class UImanager : MonoBehaviour
 
     public IEnumerator LoadMenu()
     {
-        manager.isGame = true;
+        // The game is not started again: the best height, which gameUI stores while a game runs, is
+        // stored here, so a record set on the last life reaches the menu.
+        PlayerPrefs.SetFloat("best", manager.bestMeters);
         GameObject mainCamera = GameObject.Find("Main Camera");
         mainCamera.GetComponent<Animator>().SetTrigger("Play");
         mainCamera.GetComponent<Camera>().enabled = true;

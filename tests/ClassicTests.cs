@@ -27,6 +27,8 @@ public class ClassicTests
 		Assert.True(float.Parse(camera[0]) > 10 && camera[1] == camera[0], string.Join(" ", camera));
 		Assert.Contains("Goat at (-3.89, -1.9, 0)", output);
 		Assert.Equal(10, output.Split("[sound] hit").Length - 1);
+		// The menu button does not end the game a second time.
+		Assert.Equal(1, output.Split("[ad] chartboost").Length - 1);
 	}
 
 	[Fact]

@@ -38,7 +38,9 @@ public class TimeAttackTests
 		Host.InOrder(after, "[url] store://more", "[url] store://rate", "exit game tapped", "[ad] chartboost", "Exiting the game", "[quit]");
 		Assert.Equal(-1, Host.Get<Transform>("Controls").localScale.x);
 
-		Host.InOrder(Host.Run(Host.ToTimeAttack + "tap Play\nwait 3.1\ntap Menu\nwait 1.1\n"), "[scene] 1 TheMenu");
+		string menu = Host.Run(Host.ToTimeAttack + "tap Play\nwait 3.1\ntap Menu\nwait 1.1\n");
+		Host.InOrder(menu, "[sound] badBip", "[ad] chartboost", "[scene] 1 TheMenu");
+		Assert.Equal(1, menu.Split("[sound] badBip").Length - 1);
 	}
 
 	[Fact]
