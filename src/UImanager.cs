@@ -189,8 +189,7 @@ public class UImanager : MonoBehaviour
 
     public IEnumerator LoadMenu()
     {
-        // The game is not started again: the best height, which gameUI stores while a game runs, is
-        // stored here, so a record set on the last life reaches the menu.
+        // gameUI stores the best only while a game runs, so a record set on the last life is stored here.
         PlayerPrefs.SetFloat("best", manager.bestMeters);
         GameObject mainCamera = GameObject.Find("Main Camera");
         mainCamera.GetComponent<Animator>().SetTrigger("Play");
