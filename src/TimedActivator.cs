@@ -17,7 +17,7 @@ public class TimedActivator : MonoBehaviour
 		void Start () 
 		{
 		// The coroutine runs up to its first yield right away, so menuCamera is already re-found
-		// when line 75 reads it.
+		// when the next line reads it.
 		StartCoroutine(Activate());
         cameraAnim = menuCamera.GetComponent<Animator>();
         if (cameraAnim != null)
